@@ -92,8 +92,14 @@ namespace UnityEngine {
 			return components.OfType<T>().FirstOrDefault();
 		}
 
+		/// <summary>
+		/// As the engine's serializer does, public strings and arrays start empty, not null.
+		/// </summary>
 		public T AddComponent<T> () where T : Component, new() {
 			var component = new T { gameObject = this };
+			foreach (var field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+				if (field.GetValue(component) == null && (field.FieldType == typeof(string) || field.FieldType.IsArray))
+					field.SetValue(component, field.FieldType.IsArray ? Array.CreateInstance(field.FieldType.GetElementType(), 0) : "");
 			components.Add(component);
 			return component;
 		}

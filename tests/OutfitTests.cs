@@ -1,0 +1,50 @@
+using System.Linq;
+using SVGImporter;
+using UnityEngine;
+using Xunit;
+
+public class OutfitTests {
+
+	static SVGRenderer Renderer (string name) => Play.Find(name).GetComponent<SVGRenderer>();
+
+	static Transform[] Pieces (string parent) => Play.Find(parent).transform.Cast<Transform>().ToArray();
+
+	[Fact]
+	public void PartsArePlacedOrderedAndDrawn () {
+		Play.New();
+		foreach (var part in new[] { "Accessorie2", "Leftfoot", "Rightfoot", "Wall" })
+			Play.Send(part, "SendPart", part);
+		Assert.Equal((14, 740.856f, 147.0359f), (Renderer("Accessorie2").sortingOrder, Play.Find("Accessorie2").transform.localPosition.y, Play.Find("Accessorie2").transform.localScale.x));
+		Assert.Equal((8, 92f), (Renderer("Leftfoot").sortingOrder, Play.Find("Leftfoot").transform.localPosition.x));
+		Assert.Equal((8, -91f), (Renderer("Rightfoot").sortingOrder, Play.Find("Rightfoot").transform.localPosition.x));
+		Assert.Equal((1, 180f, 130f), (Renderer("Wall").sortingOrder, Play.Find("Wall").transform.localPosition.y, Play.Find("Wall").transform.localScale.x));
+
+		Play.Send("Accessorie2", "change", "1");
+		Assert.Equal("Accessorie1", Renderer("Accessorie2").vectorGraphics.name);
+		Play.Send("Face", "Spritechange", "1");
+		Assert.Equal("Face1", Renderer("Face").vectorGraphics.name);
+		Assert.Equal(new Vector3(3, 3, 0), Play.Find("Face").GetComponent<MeshFilter>().mesh.bounds.size);
+		Play.Send("Face", "changeLayerName", "Front");
+		Assert.Equal("Front", Renderer("Face").sortingLayerName);
+	}
+
+	[Fact]
+	public void ThreeSavedSetsAreBuiltSideBySideAndCleared () {
+		Play.New();
+		PlayerPrefs.SetString("Body1", "1");
+		PlayerPrefs.SetString("Face2", "1");
+		PlayerPrefs.SetString("Wall3", "1");
+		Play.Send("MYSETselect", "Load");
+		Play.Run(0.1f);
+		for (int set = 1; set <= 3; set++)
+			Assert.Equal(Scene.Parts, Pieces("MYSET" + set).Select(piece => piece.name));
+		var wall = Pieces("MYSET3").Last(piece => piece.name == "Wall").GetComponent<SVGRenderer>();
+		Assert.Equal(("Wall1", 1), (wall.vectorGraphics.name, wall.sortingOrder));
+		Assert.Equal("Body1", Pieces("MYSET1").First(piece => piece.name == "Body").GetComponent<SVGRenderer>().vectorGraphics.name);
+		Assert.Null(Pieces("MYSET1").First(piece => piece.name == "Face").GetComponent<SVGRenderer>().vectorGraphics);
+
+		Play.Send("MYSETselect", "Destroyprefabs");
+		Assert.Empty(Pieces("MYSET1").Concat(Pieces("MYSET2")).Concat(Pieces("MYSET3")));
+		Assert.NotNull(Play.Find("Original"));
+	}
+}
