@@ -124,7 +124,12 @@ public static class Scene {
 	/// </summary>
 	static void Stage (int number, int prizes) {
 		var stage = Make("Stage " + number, null);
-		Make("Crane", stage).transform.localPosition = new Vector3(-6, 4, 0);
+		var operation = stage.AddComponent<StageOperation>();
+		operation.Crane = Make("Crane", stage);
+		operation.Crane.transform.localPosition = new Vector3(-6, 4, 0);
+		operation.CraneSpeed = 3;
+		operation.DropDepth = 6;
+		operation.Prizes = new GameObject[prizes];
 		Make("GetWall", stage).tag = "GetWall";
 		for (int i = 1; i <= prizes; i++) {
 			var prize = Piece("Prize" + i, stage);
@@ -140,6 +145,7 @@ public static class Scene {
 			collider.SVGIconType = Renderer("Prize" + i + "Icon", prize);
 			collider.SVGIconType.gameObject.AddComponent<ClassChange>();
 			prize.AddComponent<MeshAdjustment>().IconType = collider.SVGIconType.gameObject;
+			operation.Prizes[i - 1] = prize;
 		}
 		Resources.Register("Game/Stage/Stage " + number, stage);
 	}

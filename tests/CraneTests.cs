@@ -1,8 +1,86 @@
+using System.Linq;
+using SVGImporter;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class CraneTests {
+
+	static GameObject Stage => Play.Operation.Stage;
+
+	static GameObject Prize (int i) => Stage.GetComponent<StageOperation>().Prizes[i];
+
+	[Fact]
+	public void ANewRoundShowsDistinctCataloguePrizesOnTheStage () {
+		Play.New();
+		Play.Run(1);
+		var operation = Play.Operation;
+		Assert.Equal((3, 0), (operation.ADPoint, operation.CRPoint));
+		Assert.Equal(Stage.GetComponent<StageOperation>().Prizes.Length, operation.RewardsNumber);
+		Assert.Equal(operation.RewardsNumber, operation.PickupItem.Distinct().Count());
+		for (int i = 0; i < operation.RewardsNumber; i++) {
+			var row = System.Array.IndexOf(operation.RewardsItem, operation.PickupItem[i]);
+			Assert.Equal(operation.RewardsParts[row], operation.PickupParts[i]);
+			Assert.Equal(operation.PickupItem[i], PlayerPrefs.GetString("SetRewardsItem" + i));
+			Assert.Equal(operation.PickupItem[i], Prize(i).GetComponent<SVGRenderer>().vectorGraphics.name);
+			Assert.Equal(operation.PickupItem[i], Prize(i).GetComponent<ItemCollider>().ItemName);
+			var icon = Prize(i).GetComponent<MeshAdjustment>().IconType;
+			Assert.Equal("Icon" + operation.PickupParts[i], icon.GetComponent<SVGRenderer>().vectorGraphics.name);
+			Assert.Equal(2, icon.transform.lossyScale.x, 3);
+			var size = Prize(i).GetComponent<MeshFilter>().mesh.bounds.size;
+			Assert.Equal(3, System.Math.Max(size.x, size.y) * Prize(i).transform.localScale.x * (operation.PickupParts[i] == "Shoulder" ? 1.5f : 1), 3);
+			Assert.NotEqual(1, Prize(i).GetComponent<Rigidbody2D>().mass);
+		}
+	}
+
+	[Fact]
+	public void MoveAndStopRunTheCraneOutAndBackForOneCredit () {
+		Play.New();
+		Play.Run(1);
+		var operation = Play.Operation;
+		var crane = Stage.GetComponent<StageOperation>().Crane.transform;
+		var start = crane.position;
+		var sound = operation.GetComponent<AudioSource>();
+		Play.Send("GameMaster", "PointBuy");
+		Play.Send("GameMaster", "Move");
+		Play.Run(1);
+		Assert.Equal((0.8f, 2), (sound.pitch, operation.CRPoint));
+		Assert.True(crane.position.x > start.x + 2);
+		Play.Send("GameMaster", "Stop");
+		Play.Run(0.5f);
+		Assert.Equal((false, -200f), (operation.GameCan, Play.Find("MoveButtom").transform.localPosition.y));
+		Assert.InRange(sound.pitch, 0.1f, 0.7f);
+		Play.Run(2);
+		Assert.True(crane.position.y < start.y - 3);
+		Play.Run(4);
+		Assert.Equal(start, crane.position);
+		Assert.Equal(200, Play.Find("MoveButtom").transform.localPosition.y);
+		Assert.Equal((true, 2, 1f), (operation.GameCan, PlayerPrefs.GetInt("CRPoint"), sound.pitch));
+	}
+
+	[Fact]
+	public void MoveWithNoCreditsTogglesTheUIPanel () {
+		Play.New();
+		Play.Run(1);
+		Play.Operation.GameCan = true;
+		Play.Send("GameMaster", "Move");
+		Play.Run(0.3f);
+		Assert.Equal(0, Play.Find("UI").transform.localPosition.x);
+		Assert.Equal(0, Play.Operation.CRPoint);
+	}
+
+	[Fact]
+	public void APrizeReachingTheChuteIsWon () {
+		Play.New();
+		Play.Run(1);
+		var prize = Prize(0);
+		prize.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = Play.Find("GetWall") });
+		Assert.True(PlayerPrefs.HasKey("Unlock" + Play.Operation.PickupItem[0]));
+		Assert.Contains("isPlaying=True clip=GETSE", Engine.Print(Play.Find("GameMaster")));
+		Play.Run(3);
+		Assert.True(prize.GetComponent<ItemCollider>().CFX4HitPow.activeSelf);
+		Assert.False(prize.GetComponent<Rigidbody2D>().simulated);
+	}
 
 	[Fact]
 	public void CatalogueRowsNameTheItemByPartTypeAndColour () {
