@@ -105,6 +105,7 @@ public static class Scene {
 		load.LoadHideWall = Renderer("LoadHideWall", canvas);
 		load.LoadHideWall.color = new Color(1, 1, 1, 0);
 		load.DressUpCanvas = Make("DressUpCanvas", canvas);
+		load.DressUpCanvas.AddComponent<DressUpCanvas>();
 
 		var select = Make("MYSETselect", null).AddComponent<MYSETselect>();
 		select.Original = Piece("Original", null);

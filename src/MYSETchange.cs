@@ -32,6 +32,12 @@ public class MYSETchange : MonoBehaviour
 
 	}
 
+	// LoadScript.Loadonly sends this name for the instant load.
+	public void changeonly(string type)
+	{
+		change(type);
+	}
+
 	//新しく付け足した関数
 	public void changeLayerName(string LayerName)
 	{

@@ -9,6 +9,40 @@ public class OutfitTests {
 
 	static Transform[] Pieces (string parent) => Play.Find(parent).transform.Cast<Transform>().ToArray();
 
+	static void SaveSlot2 () {
+		foreach (var key in new[] { "Body2", "Face2", "Leftarm2", "Wall2" })
+			PlayerPrefs.SetString(key, "1");
+	}
+
+	[Fact]
+	public void LoadonlyShowsASavedSlotAtOnceAndLeavesTheWall () {
+		Play.New();
+		SaveSlot2();
+		Play.Send("LoadScript", "slotchange2");
+		Play.Send("LoadScript", "Loadonly");
+		Assert.Equal(("Body1", "Face1", "Leftarm1"), (Renderer("Body").vectorGraphics.name, Renderer("Face").vectorGraphics.name, Renderer("Leftarm").vectorGraphics.name));
+		Assert.Null(Renderer("Wall").vectorGraphics);
+	}
+
+	[Fact]
+	public void LoadSwapsTheOutfitBehindTheFadingWallAndKeepsTheSelectionInStep () {
+		Play.New();
+		SaveSlot2();
+		Play.Send("LoadScript", "slotchange2");
+		Play.Send("LoadScript", "Load");
+		var hideWall = Renderer("LoadHideWall");
+		Play.Run(0.15f);
+		Assert.InRange(hideWall.color.a, 0.5f, 0.9f);
+		Assert.Null(Renderer("Body").vectorGraphics);
+		Play.Run(0.5f);
+		Assert.Equal(1, hideWall.color.a);
+		Assert.Equal(("Body1", "Wall1"), (Renderer("Body").vectorGraphics.name, Renderer("Wall").vectorGraphics.name));
+		Play.Run(0.5f);
+		Assert.Equal(0, hideWall.color.a);
+		var selection = Play.Find("DressUpCanvas").GetComponent<DressUpCanvas>();
+		Assert.Equal(("1", "1", "1", ""), (selection.Body, selection.Arm, selection.Wall, selection.Eye));
+	}
+
 	[Fact]
 	public void PartsArePlacedOrderedAndDrawn () {
 		Play.New();
