@@ -110,13 +110,11 @@ public class GameOperation : MonoBehaviour {
 
 		TimeSpan dd = dt2 - dt1; 
 
-		// Only the Minutes and Seconds parts are used, so an absence of a whole hour or more
-		// wraps; 1 h 2 min reads as 120 seconds.
-		if (dd.Minutes*60 + dd.Seconds >= ChangeTime) {
+		if (dd.TotalSeconds >= ChangeTime) {
 			Nowtime = 0;
 			StageChange();
 		} else {
-			Nowtime = dd.Minutes*60 + dd.Seconds;
+			Nowtime = (int)dd.TotalSeconds;
 			if (PlayerPrefs.HasKey("StageType")) {
 				// Reloads the saved stage and prizes so the same round continues until ChangeTime
 				// elapses.
@@ -226,8 +224,8 @@ public class GameOperation : MonoBehaviour {
 	/// aligned.
 	/// </summary>
 	public void RewardsRoad() {
-		// The bound is read from PickupItem, not from the shrinking Rewards arrays.
-		for (int i=0; i<PickupItem.Length; i++) {
+		// Walking from the end, a removal never skips a row still to be checked.
+		for (int i=RewardsItem.Length-1; i>=0; i--) {
 			if (PlayerPrefs.HasKey("Unlock"+RewardsItem[i])){
 				RewardsClass[i] = null;
 				RewardsType[i] = null;
@@ -268,7 +266,7 @@ public class GameOperation : MonoBehaviour {
 				
 				// Wall-clock time is checked so the gauge jumps to full if real time has passed
 				// the limit.
-				if (dd.Minutes*60 + dd.Seconds >= ChangeTime) {
+				if (dd.TotalSeconds >= ChangeTime) {
 					Nowtime = ChangeTime;
 				}
 				TimeGauge.SendMessage("CircleUpdate",(Nowtime / ChangeTime));

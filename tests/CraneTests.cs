@@ -34,6 +34,36 @@ public class CraneTests {
 	}
 
 	[Fact]
+	public void WonPrizesLeaveTheCatalogueWhereverTheyStand () {
+		Play.New();
+		PlayerPrefs.SetInt("UnlockShoulder1Red", 1);
+		PlayerPrefs.SetInt("UnlockHeart1Red", 1);
+		Play.Run(1);
+		var operation = Play.Operation;
+		Assert.Equal(new[] { "Shoulder2Blue", "Wall1Pink", "Wall2Green", "Body1White", "Face1Yellow", "Backhair1Black" }, operation.RewardsItem);
+		Assert.Equal(new[] { "Shoulder", "Wall", "Wall", "Body", "Face", "Backhair" }, operation.RewardsParts);
+		Assert.Empty(operation.PickupItem.Intersect(new[] { "Shoulder1Red", "Heart1Red" }));
+	}
+
+	[Fact]
+	public void ASavedRoundResumesWithinChangeTimeAndANewOneStartsAfter () {
+		Play.New();
+		Play.Run(1);
+		var prizes = Play.Operation.PickupItem;
+		Play.Send("GameMaster", "PointBuy");
+		Play.New(false);
+		PlayerPrefs.SetString("dt1", System.DateTime.Now.AddMinutes(-2).ToBinary().ToString());
+		Play.Run(1);
+		Assert.Equal(prizes, Play.Operation.PickupItem);
+		Assert.Equal((2, 3), (Play.Operation.ADPoint, Play.Operation.CRPoint));
+		Assert.InRange(Play.Operation.Nowtime, 120, 125);
+		Play.New(false);
+		PlayerPrefs.SetString("dt1", System.DateTime.Now.AddMinutes(-62).ToBinary().ToString());
+		Play.Run(1);
+		Assert.Equal((3, 0), (Play.Operation.ADPoint, Play.Operation.CRPoint));
+	}
+
+	[Fact]
 	public void MoveAndStopRunTheCraneOutAndBackForOneCredit () {
 		Play.New();
 		Play.Run(1);
