@@ -16,7 +16,7 @@ while ((line = Console.ReadLine()) != null) {
 		continue;
 	}
 	if (words[0] == "show")
-		Console.Write(words.Length == 1 ? Engine.Print() : Find(words[1]) == null ? "" : Engine.Print(Find(words[1])));
+		Console.Write(words.Length == 1 ? Engine.Print() : Find(words[1]) is GameObject shown ? Engine.Print(shown) : "");
 	else if (words[0] == "collide")
 		Find(words[1])?.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = Find(words[2]) });
 	else if (words.Length > 1)
