@@ -13,8 +13,6 @@ namespace UnityEngine {
 
 		public static implicit operator Vector3 (Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2(v.x, v.y);
-
-		public override string ToString () => ((Vector3)this).ToString();
 	}
 
 	public struct Vector3 {
@@ -38,8 +36,6 @@ namespace UnityEngine {
 		public Vector3 eulerAngles;
 
 		public static Quaternion Euler (float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
-
-		public override string ToString () => eulerAngles.ToString();
 	}
 
 	public struct Color {
