@@ -9,16 +9,19 @@ public class OutfitTests {
 
 	static Transform[] Pieces (string parent) => Play.Find(parent).transform.Cast<Transform>().ToArray();
 
-	static void SaveSlot2 () {
+	/// <summary>
+	/// A new scene with an outfit saved in slot 2, and slot 2 chosen.
+	/// </summary>
+	static void NewWithSlot2 () {
+		Play.New();
 		foreach (var key in new[] { "Body2", "Face2", "Leftarm2", "Wall2" })
 			PlayerPrefs.SetString(key, "1");
+		Play.Send("LoadScript", "slotchange2");
 	}
 
 	[Fact]
 	public void LoadonlyShowsASavedSlotAtOnceAndLeavesTheWall () {
-		Play.New();
-		SaveSlot2();
-		Play.Send("LoadScript", "slotchange2");
+		NewWithSlot2();
 		Play.Send("LoadScript", "Loadonly");
 		Assert.Equal(("Body1", "Face1", "Leftarm1"), (Renderer("Body").vectorGraphics.name, Renderer("Face").vectorGraphics.name, Renderer("Leftarm").vectorGraphics.name));
 		Assert.Null(Renderer("Wall").vectorGraphics);
@@ -26,9 +29,7 @@ public class OutfitTests {
 
 	[Fact]
 	public void LoadSwapsTheOutfitBehindTheFadingWallAndKeepsTheSelectionInStep () {
-		Play.New();
-		SaveSlot2();
-		Play.Send("LoadScript", "slotchange2");
+		NewWithSlot2();
 		Play.Send("LoadScript", "Load");
 		var hideWall = Renderer("LoadHideWall");
 		Play.Run(0.15f);
