@@ -127,6 +127,7 @@ public class GameOperation : MonoBehaviour {
  
 		CRDrawing (CRPoint);
 		ADPointDrow();
+		GameCanUse();
 	}
 
 	IEnumerator WaitDataLoad () {

@@ -37,12 +37,13 @@ public class CraneTests {
 	public void WonPrizesLeaveTheCatalogueWhereverTheyStand () {
 		Play.New();
 		PlayerPrefs.SetInt("UnlockShoulder1Red", 1);
+		PlayerPrefs.SetInt("UnlockShoulder2Blue", 1);
 		PlayerPrefs.SetInt("UnlockHeart1Red", 1);
 		Play.Run(1);
 		var operation = Play.Operation;
-		Assert.Equal(new[] { "Shoulder2Blue", "Wall1Pink", "Wall2Green", "Body1White", "Face1Yellow", "Backhair1Black" }, operation.RewardsItem);
-		Assert.Equal(new[] { "Shoulder", "Wall", "Wall", "Body", "Face", "Backhair" }, operation.RewardsParts);
-		Assert.Empty(operation.PickupItem.Intersect(new[] { "Shoulder1Red", "Heart1Red" }));
+		Assert.Equal(new[] { "Wall1Pink", "Wall2Green", "Body1White", "Face1Yellow", "Backhair1Black" }, operation.RewardsItem);
+		Assert.Equal(new[] { "Wall", "Wall", "Body", "Face", "Backhair" }, operation.RewardsParts);
+		Assert.Empty(operation.PickupItem.Intersect(new[] { "Shoulder1Red", "Shoulder2Blue", "Heart1Red" }));
 	}
 
 	[Fact]
@@ -57,6 +58,8 @@ public class CraneTests {
 		Assert.Equal(prizes, Play.Operation.PickupItem);
 		Assert.Equal((2, 3), (Play.Operation.ADPoint, Play.Operation.CRPoint));
 		Assert.InRange(Play.Operation.Nowtime, 120, 125);
+		Play.Send("GameMaster", "Move");
+		Assert.Equal(2, Play.Operation.CRPoint);
 		Play.New(false);
 		PlayerPrefs.SetString("dt1", System.DateTime.Now.AddMinutes(-62).ToBinary().ToString());
 		Play.Run(1);
