@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 public class CircleGauge : MonoBehaviour
 {
-    public CircleGauge()
-    {
-    }
     /// <summary>
     /// Proportion 0 leaves the circle full, 1 leaves it empty.
     /// </summary>
