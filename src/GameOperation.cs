@@ -58,7 +58,7 @@ public class GameOperation : MonoBehaviour {
 
 	public bool GameCan;
 	public bool Countdown;
-	private bool TouchDouwn;
+	private bool TouchDown;
 	// Use this for initialization
 	void Start () {
 		UFOaudioSource = gameObject.AddComponent<AudioSource>();
@@ -289,7 +289,7 @@ public class GameOperation : MonoBehaviour {
 				PlayerPrefs.SetInt("CRPoint", CRPoint);
 				CRDrawing (CRPoint);
 				Stage.SendMessage ("GameMove");
-				TouchDouwn = true;
+				TouchDown = true;
 			} else {
 				UI.SendMessage("UIUpDown");
 			}
@@ -301,11 +301,11 @@ public class GameOperation : MonoBehaviour {
 	/// </summary>
 	public void Stop () {
 		if (GameCan) {
-			if (TouchDouwn) {
+			if (TouchDown) {
 				MoveButtom.GetComponent<RectTransform>().DOAnchorPos(new Vector2(200,-200), 0.2f);
 				GameCan = false;
 				Stage.SendMessage ("GameStop");
-				TouchDouwn = false;
+				TouchDown = false;
 			}
 
 		}
@@ -350,8 +350,8 @@ public class GameOperation : MonoBehaviour {
 		               iTween.Hash("from",gameObject.GetComponent<AudioSource>().pitch,"to",0f,"time",1.0f,"onupdate","SetValue"));
 	}
 	
-	void SetValue(float alpha){
-		gameObject.GetComponent<AudioSource>().pitch = alpha;
+	void SetValue(float pitch){
+		gameObject.GetComponent<AudioSource>().pitch = pitch;
 	}
 
 	public void SEStop () {
@@ -463,7 +463,7 @@ public class GameOperation : MonoBehaviour {
 	public void MOVIEPopUp () {
 		PopUp.SetActive(true);
 		MOVIE.SetActive(true);
-		PopUp.GetComponent<RectTransform>().DOAnchorPos((Vector2)new Vector3(80,0,0), 0.2f);
+		PopUp.GetComponent<RectTransform>().DOAnchorPos(new Vector2(80,0), 0.2f);
 	}
 
 	public void MOVIEPopDown () {
@@ -474,7 +474,7 @@ public class GameOperation : MonoBehaviour {
 	/// The 0.5 s wait outlasts the 0.2 s slide so the popup is hidden only once off screen.
 	/// </summary>
 	private IEnumerator MOVIEDown () {
-		PopUp.GetComponent<RectTransform>().DOAnchorPos((Vector2)new Vector3(2500,0,0), 0.2f);
+		PopUp.GetComponent<RectTransform>().DOAnchorPos(new Vector2(2500,0), 0.2f);
 		yield return new WaitForSeconds(0.5f); 
 		PopUp.SetActive(false);
 		MOVIE.SetActive(false);
