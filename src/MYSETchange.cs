@@ -42,8 +42,8 @@ public class MYSETchange : MonoBehaviour
 	public void changeLayerName(string LayerName)
 	{
 		//gameObjectにあるSVGRendererを取得する
-		SVGRenderer Part = this.gameObject.GetComponent<SVGRenderer>();
-		Part.sortingLayerName = LayerName;
+		SVGRenderer renderer = this.gameObject.GetComponent<SVGRenderer>();
+		renderer.sortingLayerName = LayerName;
 	}
 
 

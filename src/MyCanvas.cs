@@ -27,11 +27,11 @@ public class MyCanvas : MonoBehaviour
 	public static void SetActive(string name, bool b)
 	{
 		// Only direct children are searched, so a grandchild with the same name is never matched.
-		foreach (Transform var in _canvas.transform)
+		foreach (Transform child in _canvas.transform)
 		{
-			if (var.name == name)
+			if (child.name == name)
 			{
-				var.gameObject.SetActive(b);
+				child.gameObject.SetActive(b);
 				// Stops at the first match, so when two children share a name only the earlier one
 				// in the hierarchy changes.
 				return;
